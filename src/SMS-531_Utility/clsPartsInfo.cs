@@ -179,7 +179,7 @@ namespace SMS_Utility
         {
             int i = 0;
 
-            for (i = 0; i < Column_Number; i++)
+            for (i = 0; i < iPhoneBookLen; i++)
             {
                 strPhoneBook[iTarget, i, 1] = "";
             }
@@ -240,6 +240,8 @@ namespace SMS_Utility
             strSystem[3, 1] = (bSystem[415] == 1) ? "Enable" : "Disable";
             strSystem[4, 1] = (bSystem[407] == 1) ? "Enable" : "Disable";
             strSystem[5, 1] = (bSystem[417] == 0) ? "Level Trigger" : "Edge Trigger";
+            strSystem[6, 1] = (bSystem[509] == 1) ? "Enable" : "Disable";
+            strSystem[7, 1] = (bSystem[507] == 1) ? "Enable" : "Disable";
 
             //RS232
             string[] s = new string[3];

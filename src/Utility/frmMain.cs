@@ -46,6 +46,11 @@ namespace SMS_Utility
             strLanguage = strLanguageCode = Settings.Default.DefaultLang;
 
             InitializeComponent();
+            // Mono's TreeNode does not restore the Names of the tree in frmMain.resx
+            string[] strBranch = { "System", "ComInfo", "PBook", "AlarmSms" };
+            for (int i = 0; i < strBranch.Length; i++) tvwSysPars.Nodes[0].Nodes[i].Name = strBranch[i];
+            // Mono keeps every cell of a read-only column read-only: the rows set their own (tvwSysPars_AfterSelect)
+            Value.ReadOnly = false;
             
             // Let the software be the default language when initally developped.
             rm = new ResourceManager("SMS_Utility.Properties.Resources", Assembly.GetExecutingAssembly());
@@ -833,6 +838,7 @@ namespace SMS_Utility
                             dgchkParts = new DataGridViewCheckBoxCell();
                             dgchkParts.Value = (dgvParsTable[j, i].Value.ToString() == "True" ? true : false);
                             dgvParsTable[j, i] = dgchkParts;
+                            DropDisplacedCell(i, j);
 
                             dgchkCount++;
                         }
@@ -1041,6 +1047,13 @@ namespace SMS_Utility
         }
 
 
+        // Mono's DataGridView inserts a cell that is set by its index, and moves the one it replaces right
+        private void DropDisplacedCell(int RowIndex, int ColumnIndex)
+        {
+            if (dgvParsTable.Rows[RowIndex].Cells.Count > dgvParsTable.Columns.Count)
+                dgvParsTable.Rows[RowIndex].Cells.RemoveAt(ColumnIndex + 1);
+        }
+
         private void StartCellEdit(int ColumnIndex, int RowIndex)
         {
 
@@ -1054,7 +1067,9 @@ namespace SMS_Utility
                 return;
             }
 
-            if (ParsInfo.GetGridData(SelectedNode_Type, SelectedNode_Index, 4, RowIndex) == "cob")
+            // Under Mono the current cell stays the one a list replaced: a list already there is kept
+            if (ParsInfo.GetGridData(SelectedNode_Type, SelectedNode_Index, 4, RowIndex) == "cob"
+                    && !(dgvParsTable[ColumnIndex, RowIndex] is DataGridViewComboBoxCell))
             {
                 dgcobParts = new DataGridViewComboBoxCell();
                 strItem = new List<string>();
@@ -1062,6 +1077,7 @@ namespace SMS_Utility
 
                 string strValue = ParsInfo.GetGridData(SelectedNode_Type, SelectedNode_Index, 1, RowIndex);
                 dgvParsTable[ColumnIndex, RowIndex] = dgcobParts;
+                DropDisplacedCell(RowIndex, ColumnIndex);
 
                 if (ParsInfo.GetGridData(SelectedNode_Type, SelectedNode_Index, 5, RowIndex) == "pty")
                 {
@@ -1119,6 +1135,7 @@ namespace SMS_Utility
             if (strType == "cob")
             {
                 dgvParsTable[ColumnIndex, RowIndex] = new DataGridViewTextBoxCell();
+                DropDisplacedCell(RowIndex, ColumnIndex);
                 dgvParsTable[ColumnIndex, RowIndex].Value = dgcobParts.Value;
             } else if (strType == "txt")
             {
@@ -1241,6 +1258,7 @@ namespace SMS_Utility
                 tvwSysPars.ExpandAll();
                 tvwSysPars.Nodes[0].Nodes["PBook"].Nodes.Clear();
                 ParsInfo.DefaultData();
+                EnableSave();
             }
         }
 
