@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using SMS_Utility;
 using Xunit;
@@ -12,7 +14,7 @@ public class MainWindowTests
         {
             TreeNode root = m.Get<TreeView>("tvwSysPars").Nodes[0];
             Assert.Equal("Project", root.Text);
-            Assert.Equal(new[] { "COM2", "COM3" }, new[] { m.Branch("ComInfo").Nodes[0].Text, m.Branch("ComInfo").Nodes[1].Text });
+            Assert.Equal(new[] { "COM2", "COM3" }, m.Branch("ComInfo").Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Empty(m.Branch("PBook").Nodes);
             Assert.Equal(128, m.Branch("AlarmSms").Nodes.Count);
 
@@ -23,5 +25,139 @@ public class MainWindowTests
             Assert.True(grid[1, 0].ReadOnly);
             Assert.False(grid[1, 1].ReadOnly);
         }
+    }
+
+    [Fact]
+    public void Edit_KeepsEachValueInItsRange()
+    {
+        using (var m = new MainWindow())
+        {
+            m.Select(m.Branch("System"));
+            Assert.Equal("1", m.Edit(1, "300"));          // out of range: the minimum
+            Assert.Equal("1", m.Edit(1, "abc"));
+            Assert.Equal("12", m.Edit(1, "12"));
+            Assert.Equal("12", m.Parts.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 1, 1));
+
+            // a list cell offers its list; the third click opens it under Mono
+            DataGridView grid = m.Select(m.Branch("ComInfo").Nodes[1]);
+            grid.CurrentCell = grid[1, 3];
+            grid.CurrentCell = grid[0, 3];
+            grid.CurrentCell = grid[1, 3];
+            var list = Assert.IsType<DataGridViewComboBoxCell>(grid[1, 3]);
+            Assert.Equal(new object[] { "none", "odd", "even" }, list.Items.Cast<object>());
+            grid.BeginEdit(true);
+            ((ComboBox)grid.EditingControl).SelectedItem = "even";
+            grid.EndEdit();
+            Application.DoEvents();
+            Assert.Equal("even", m.Parts.GetGridData(clsPartsInfo.TreeName_RS232, 1, 1, 3));
+            Assert.IsType<DataGridViewTextBoxCell>(grid[1, 3]);
+
+            Assert.True(m.GroupMenu(m.Branch("PBook"), "tsmiAddGroup"));
+            m.Select(m.Branch("PBook").Nodes[0]);
+            Assert.Equal("12345678901234567890", m.Edit(1, "12345678901234567890123"));   // too long: cut
+            Assert.Equal("Office", m.Edit(0, "Office"));
+            Assert.Equal("Office", m.Branch("PBook").Nodes[0].Text);
+            Assert.Equal("group0", m.Edit(0, ""));          // an empty group name gets a default one
+            Assert.Equal("group0", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 5, 0, 7));
+        }
+    }
+
+    [Fact]
+    public void GroupMenu_AddsAndDeletesGroupsOnEveryAlarmChannel()
+    {
+        using (var m = new MainWindow())
+        {
+            TreeNode book = m.Branch("PBook");
+            for (int i = 0; i < 3; i++) Assert.True(m.GroupMenu(book, "tsmiAddGroup"));
+            Assert.Equal(new[] { "group0", "group1", "group2" }, book.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(3 + 7, m.Select(m.Branch("AlarmSms").Nodes[40]).Rows.Count);
+            m.Parts.SetGridData(clsPartsInfo.TreeName_PBOOK, 2, 1, 16, "0987654321");
+            m.Parts.SetGridData(clsPartsInfo.TreeName_ALARMMSG, 40, 1, 9, "True");
+
+            Assert.True(m.GroupMenu(book.Nodes[1], "tsmiDelGroup"));
+            Assert.Equal(new[] { "group0", "group2" }, book.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal("group2", m.Parts.GetGridData(clsPartsInfo.TreeName_PBOOK, 1, 1, 0));
+            Assert.Equal("0987654321", m.Parts.GetGridData(clsPartsInfo.TreeName_PBOOK, 1, 1, 16));
+            for (int row = 0; row < clsPartsInfo.iPhoneBookLen; row++)   // the last group is cleared
+                Assert.Equal("", m.Parts.GetGridData(clsPartsInfo.TreeName_PBOOK, 2, 1, row));
+            Assert.Equal("group2", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 40, 0, 8));
+            Assert.Equal("True", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 40, 1, 8));
+            Assert.Equal("0", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 40, 8, 9));
+
+            while (book.Nodes.Count < 16) Assert.True(m.GroupMenu(book, "tsmiAddGroup"));
+            Assert.False(m.GroupMenu(book, "tsmiAddGroup"));            // 16 at most
+            Assert.False(m.GroupMenu(book, "tsmiDelGroup"));            // the book itself is not deleted
+        }
+    }
+
+    [Fact]
+    public void AllGroupsBox_TicksOrClearsEveryGroupBox()
+    {
+        using (var m = new MainWindow())
+        {
+            for (int i = 0; i < 3; i++) m.GroupMenu(m.Branch("PBook"), "tsmiAddGroup");
+            DataGridView grid = m.Select(m.Branch("AlarmSms").Nodes[7]);
+
+            ClickBox(m, grid, 6, true);
+            for (int row = 7; row < 10; row++)
+            {
+                Assert.Equal(true, grid[1, row].Value);
+                Assert.Equal("True", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 7, 1, row));
+            }
+            ClickBox(m, grid, 8, false);                                  // one group off: "all" off
+            Assert.Equal(false, grid[1, 6].Value);
+            Assert.Equal(true, grid[1, 7].Value);
+            ClickBox(m, grid, 6, false);
+            Assert.Equal("False", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 7, 1, 7));
+        }
+    }
+
+    static void ClickBox(MainWindow m, DataGridView grid, int row, bool bValue)
+    {
+        grid[1, row].Value = bValue;
+        m.Call("dgvParsTable_CellMouseUp", grid, new DataGridViewCellMouseEventArgs(1, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+    }
+
+    [Fact]
+    public void Project_NewSaveSaveAsOpen_KeepTheValues()
+    {
+        string strFirst = Path.Combine(Rig.Dir, "first.prj"), strSecond = Path.Combine(Rig.Dir, "second.prj");
+        using (var m = new MainWindow())
+        {
+            m.OnDialog = f => Answer(m, f, strFirst);
+            m.Click("prjNew");
+            Assert.True(m.Get<ToolStripMenuItem>("prjSave").Enabled);
+            m.GroupMenu(m.Branch("PBook"), "tsmiAddGroup");
+            m.Select(m.Branch("System"));
+            m.Edit(1, "7");
+            m.Click("prjSave");
+            Assert.Equal("Save the project file...Successful.", m.Messages.Last());
+            Assert.Equal(1024 + 8192 + 32768, new FileInfo(strFirst).Length);
+
+            m.Select(m.Branch("System"));
+            m.Edit(1, "9");
+            m.OnDialog = f => Answer(m, f, strSecond);
+            m.Click("prjSaveAs");
+            m.Select(m.Branch("System"));
+            m.Edit(1, "3");
+
+            m.OnDialog = f => Answer(m, f, strFirst);
+            m.Click("prjOpen");
+            Assert.Equal("7", m.Parts.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 1, 1));
+            Assert.Equal("group0", m.Branch("PBook").Nodes[0].Text);
+            m.OnDialog = f => Answer(m, f, strSecond);
+            m.Click("prjOpen");
+            Assert.Equal("9", m.Parts.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 1, 1));
+            m.Click("tspExit");
+        }
+    }
+
+    // Mono's file dialog: types the file name and clicks its Open/Save button
+    static bool Answer(MainWindow m, Form f, string strFile)
+    {
+        OpenFileDialog ofd = m.Get<OpenFileDialog>("ofdOpenPrj");
+        Rig.Field<ComboBox>(ofd, "fileNameComboBox").Text = strFile;
+        Rig.Field<Button>(ofd, "openSaveButton").PerformClick();
+        return true;
     }
 }

@@ -66,7 +66,9 @@ public sealed class Rig : IDisposable
 
     public static T Field<T>(object o, string name)
     {
-        return (T)o.GetType().GetField(name, All).GetValue(o);
+        Type t = o.GetType();
+        while (t.GetField(name, All) == null) t = t.BaseType;
+        return (T)t.GetField(name, All).GetValue(o);
     }
 }
 
@@ -84,6 +86,7 @@ public sealed class MainWindow : IDisposable
         Form = new frmMain();
         Form.Show();
         Application.DoEvents();
+        Parts.DefaultData();   // the tables are static: start as Project > New leaves them
         tmrAnswer.Interval = 50;
         tmrAnswer.Tick += Answer;
         tmrAnswer.Start();
@@ -103,9 +106,16 @@ public sealed class MainWindow : IDisposable
             else if (OnDialog != null && OnDialog(f))
             {
                 hsDone.Add(f);
+                f.VisibleChanged += Forget;   // Mono's file dialog shows the same form again
                 f.Close();
             }
         }
+    }
+
+    void Forget(object sender, EventArgs e)
+    {
+        hsDone.Remove((Form)sender);
+        ((Form)sender).VisibleChanged -= Forget;
     }
 
     public T Get<T>(string name)
@@ -116,6 +126,11 @@ public sealed class MainWindow : IDisposable
     public object Call(string name, params object[] args)
     {
         return typeof(frmMain).GetMethod(name, Rig.All).Invoke(Form, args);
+    }
+
+    public clsPartsInfo Parts
+    {
+        get { return Get<clsPartsInfo>("ParsInfo"); }
     }
 
     public string Status
@@ -134,6 +149,35 @@ public sealed class MainWindow : IDisposable
         Get<TreeView>("tvwSysPars").SelectedNode = node;
         Application.DoEvents();
         return Get<DataGridView>("dgvParsTable");
+    }
+
+    // Types a value into row's Value cell of the grid and leaves the cell, as a user does
+    public string Edit(int row, string text)
+    {
+        DataGridView grid = Get<DataGridView>("dgvParsTable");
+        grid.CurrentCell = grid[1, row];
+        grid.BeginEdit(true);
+        grid.EditingControl.Text = text;
+        grid.EndEdit();
+        Application.DoEvents();
+        return (string)grid[1, row].Value;
+    }
+
+    // Right-clicks a node of the tree and clicks an item of its menu; false where the item is disabled
+    public bool GroupMenu(TreeNode node, string item)
+    {
+        TreeView tree = Get<TreeView>("tvwSysPars");
+        ContextMenuStrip menu = Get<ContextMenuStrip>("cmeuGroup");
+        node.EnsureVisible();
+        Call("tvwSysPars_MouseDown", tree, new MouseEventArgs(MouseButtons.Right, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0));
+        menu.Show(tree, node.Bounds.Location);
+        ToolStripItem tsi = menu.Items[item];
+        bool bEnabled = tsi.Enabled;
+        if (bEnabled)
+            Call("cmeuGroup_MouseClick", menu, new MouseEventArgs(MouseButtons.Left, 1, tsi.Bounds.X + 5, tsi.Bounds.Y + 5, 0));
+        menu.Close();
+        Application.DoEvents();
+        return bEnabled;
     }
 
     public void Click(string item)
