@@ -52,6 +52,14 @@ public sealed class Rig : IDisposable
         pStub = null;
     }
 
+    // A pty pair of its own: the program's end and the test's end
+    public static Process StartLine(string strPort, string strLine)
+    {
+        Process p = Start("socat", "pty,link=" + strPort + ",raw,echo=0 pty,link=" + strLine + ",raw,echo=0");
+        while (!File.Exists(Path.Combine(Dir, strPort)) || !File.Exists(Path.Combine(Dir, strLine))) Thread.Sleep(50);
+        return p;
+    }
+
     static Process Start(string file, string args)
     {
         var psi = new ProcessStartInfo(file, args) { UseShellExecute = false, WorkingDirectory = Dir };
@@ -184,6 +192,16 @@ public sealed class MainWindow : IDisposable
     {
         Get<ToolStripItem>(item).PerformClick();
         Application.DoEvents();
+    }
+
+    public string Label(string name)
+    {
+        return Get<ToolStripItem>(name).Text;
+    }
+
+    public bool Enabled(string name)
+    {
+        return Get<ToolStripItem>(name).Enabled;
     }
 
     public void Connect()
