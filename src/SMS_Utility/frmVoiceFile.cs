@@ -83,7 +83,7 @@ namespace SMS_Utility
             for (int i = 0; i < clsPartsInfo.iAlarmChannel_Max*2; i++)
             {
                 iChannelNum = (i) / 8;
-                dgvVFile.Rows[i].Cells["Existed"].Value = (bExisted[iChannelNum] >> (i % 8) & 0x01);
+                dgvVFile.Rows[i].Cells["Existed"].Value = (bExisted[iChannelNum] >> (i % 8) & 0x01) == 1;   // Mono ticks a box for true, not for 1
             }
 
         }

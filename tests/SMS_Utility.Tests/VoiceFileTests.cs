@@ -53,12 +53,12 @@ public class VoiceFileTests
             m.Click("voiceFileManagementToolStripMenuItem");
         }
         Assert.Equal("OK", strSDCard);
-        Assert.Equal(1, oExisted3);
+        Assert.Equal(true, oExisted3);
         Assert.Equal("Please select a wave file!!", strNoFile);
         Assert.Equal("Download file successfully!!", strDone);
-        Assert.Equal(1, oExisted0);
+        Assert.Equal(true, oExisted0);
         Assert.Equal("Delete file finished :DO0_ON.WAV", strDeleted);
-        Assert.Equal(0, oDeleted0);
+        Assert.Equal(false, oDeleted0);
         Assert.Equal("Delete file failed or file is not existed!!", strNotThere);
         Assert.False(File.Exists(Path.Combine(Rig.SDCard, "DO0_ON.WAV")));
     }
