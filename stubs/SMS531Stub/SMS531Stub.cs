@@ -12,6 +12,7 @@ class SMS531Stub
     const int AI_PINSTATE = 25, AO_PINCODE = 600;                               // as frmPINCode
 
     static ushort[] uiHolding = new ushort[34096];   // 0 ~ 511, 10000 ~ 26383, 30000 ~ 34095
+    static ushort[] uiFlash;                         // what coil 209 saved: a reboot starts from it
     static ushort[] uiInput = new ushort[26];        // 0 ~ 15 SMS buffer, 18 CSQ, 19 ~ 24 version, 25 PIN state
     static bool[] bCoil = new bool[256];
     static byte bReplyAddr;                          // the address the master asked, the module's own for function 65
@@ -23,6 +24,7 @@ class SMS531Stub
     static void Main(string[] args)
     {
         uiHolding[199] = 1;
+        uiFlash = (ushort[])uiHolding.Clone();
         uiInput[18] = 20;
         uiInput[19] = 1;
         uiInput[24] = 0x14;
@@ -155,17 +157,17 @@ class SMS531Stub
         return bReply;
     }
 
-    // What a coil command does once its reply is sent
+    // What a coil command does once its reply is sent: save, reboot, restore the defaults
     static void After(byte[] b)
     {
         if (b[1] != 5 || Word(b, 4) != 0xFF00) return;
-        if (Word(b, 2) == DO_REBOOT) Console.WriteLine("reboot");
-        else if (Word(b, 2) == DO_SAVE) Console.WriteLine("save to flash");
+        if (Word(b, 2) == DO_REBOOT) uiHolding = (ushort[])uiFlash.Clone();
+        else if (Word(b, 2) == DO_SAVE) uiFlash = (ushort[])uiHolding.Clone();
         else if (Word(b, 2) == DO_RECOVER)
         {
             Array.Clear(uiHolding, 0, uiHolding.Length);
             uiHolding[199] = 1;
-            Console.WriteLine("restore default parameters");
+            uiFlash = (ushort[])uiHolding.Clone();
         }
     }
 

@@ -49,7 +49,7 @@ public class DialogTests
             {
                 m.Connect();
                 Assert.EndsWith("for GT-531", m.Form.Text);
-                Assert.Equal("1", m.Parts.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 3, 6));   // revision 3: the filters
+                Assert.Equal("1", m.Parts.GetGridData(Rig.SYS, 0, 3, 6));   // revision 3: the filters
                 var strLabels = new List<string>();
                 m.OnDialog = f =>
                 {

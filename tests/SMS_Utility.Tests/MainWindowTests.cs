@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SMS_Utility;
 using Xunit;
+using static Rig;
 
 [Collection("Module")]
 public class MainWindowTests
@@ -36,7 +37,7 @@ public class MainWindowTests
             Assert.Equal("1", m.Edit(1, "300"));          // out of range: the minimum
             Assert.Equal("1", m.Edit(1, "abc"));
             Assert.Equal("12", m.Edit(1, "12"));
-            Assert.Equal("12", m.Parts.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 1, 1));
+            Assert.Equal("12", m.Parts.GetGridData(SYS, 0, 1, 1));
 
             // a list cell offers its list; the third click opens it under Mono
             DataGridView grid = m.Select(m.Branch("ComInfo").Nodes[1]);
@@ -49,7 +50,7 @@ public class MainWindowTests
             ((ComboBox)grid.EditingControl).SelectedItem = "even";
             grid.EndEdit();
             Application.DoEvents();
-            Assert.Equal("even", m.Parts.GetGridData(clsPartsInfo.TreeName_RS232, 1, 1, 3));
+            Assert.Equal("even", m.Parts.GetGridData(COM, 1, 1, 3));
             Assert.IsType<DataGridViewTextBoxCell>(grid[1, 3]);
 
             Assert.True(m.GroupMenu(m.Branch("PBook"), "tsmiAddGroup"));
@@ -58,7 +59,7 @@ public class MainWindowTests
             Assert.Equal("Office", m.Edit(0, "Office"));
             Assert.Equal("Office", m.Branch("PBook").Nodes[0].Text);
             Assert.Equal("group0", m.Edit(0, ""));          // an empty group name gets a default one
-            Assert.Equal("group0", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 5, 0, 7));
+            Assert.Equal("group0", m.Parts.GetGridData(ALARM, 5, 0, 7));
         }
     }
 
@@ -71,18 +72,18 @@ public class MainWindowTests
             for (int i = 0; i < 3; i++) Assert.True(m.GroupMenu(book, "tsmiAddGroup"));
             Assert.Equal(new[] { "group0", "group1", "group2" }, book.Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal(3 + 7, m.Select(m.Branch("AlarmSms").Nodes[40]).Rows.Count);
-            m.Parts.SetGridData(clsPartsInfo.TreeName_PBOOK, 2, 1, 16, "0987654321");
-            m.Parts.SetGridData(clsPartsInfo.TreeName_ALARMMSG, 40, 1, 9, "True");
+            m.Parts.SetGridData(BOOK, 2, 1, 16, "0987654321");
+            m.Parts.SetGridData(ALARM, 40, 1, 9, "True");
 
             Assert.True(m.GroupMenu(book.Nodes[1], "tsmiDelGroup"));
             Assert.Equal(new[] { "group0", "group2" }, book.Nodes.Cast<TreeNode>().Select(n => n.Text));
-            Assert.Equal("group2", m.Parts.GetGridData(clsPartsInfo.TreeName_PBOOK, 1, 1, 0));
-            Assert.Equal("0987654321", m.Parts.GetGridData(clsPartsInfo.TreeName_PBOOK, 1, 1, 16));
+            Assert.Equal("group2", m.Parts.GetGridData(BOOK, 1, 1, 0));
+            Assert.Equal("0987654321", m.Parts.GetGridData(BOOK, 1, 1, 16));
             for (int row = 0; row < clsPartsInfo.iPhoneBookLen; row++)   // the last group is cleared
-                Assert.Equal("", m.Parts.GetGridData(clsPartsInfo.TreeName_PBOOK, 2, 1, row));
-            Assert.Equal("group2", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 40, 0, 8));
-            Assert.Equal("True", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 40, 1, 8));
-            Assert.Equal("0", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 40, 8, 9));
+                Assert.Equal("", m.Parts.GetGridData(BOOK, 2, 1, row));
+            Assert.Equal("group2", m.Parts.GetGridData(ALARM, 40, 0, 8));
+            Assert.Equal("True", m.Parts.GetGridData(ALARM, 40, 1, 8));
+            Assert.Equal("0", m.Parts.GetGridData(ALARM, 40, 8, 9));
 
             while (book.Nodes.Count < 16) Assert.True(m.GroupMenu(book, "tsmiAddGroup"));
             Assert.False(m.GroupMenu(book, "tsmiAddGroup"));            // 16 at most
@@ -102,13 +103,13 @@ public class MainWindowTests
             for (int row = 7; row < 10; row++)
             {
                 Assert.Equal(true, grid[1, row].Value);
-                Assert.Equal("True", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 7, 1, row));
+                Assert.Equal("True", m.Parts.GetGridData(ALARM, 7, 1, row));
             }
             ClickBox(m, grid, 8, false);                                  // one group off: "all" off
             Assert.Equal(false, grid[1, 6].Value);
             Assert.Equal(true, grid[1, 7].Value);
             ClickBox(m, grid, 6, false);
-            Assert.Equal("False", m.Parts.GetGridData(clsPartsInfo.TreeName_ALARMMSG, 7, 1, 7));
+            Assert.Equal("False", m.Parts.GetGridData(ALARM, 7, 1, 7));
         }
     }
 
@@ -143,11 +144,11 @@ public class MainWindowTests
 
             m.OnDialog = f => Answer(m, f, strFirst);
             m.Click("prjOpen");
-            Assert.Equal("7", m.Parts.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 1, 1));
+            Assert.Equal("7", m.Parts.GetGridData(SYS, 0, 1, 1));
             Assert.Equal("group0", m.Branch("PBook").Nodes[0].Text);
             m.OnDialog = f => Answer(m, f, strSecond);
             m.Click("prjOpen");
-            Assert.Equal("9", m.Parts.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 1, 1));
+            Assert.Equal("9", m.Parts.GetGridData(SYS, 0, 1, 1));
             m.Click("tspExit");
         }
     }

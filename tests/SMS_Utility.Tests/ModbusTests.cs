@@ -7,13 +7,11 @@ using System.Threading;
 using System.Windows.Forms;
 using SMS_Utility;
 using Xunit;
+using static Rig;
 
 [Collection("Module")]
 public class ModbusTests
 {
-    static readonly string SYS = clsPartsInfo.TreeName_SYSTEM, COM = clsPartsInfo.TreeName_RS232,
-        BOOK = clsPartsInfo.TreeName_PBOOK, ALARM = clsPartsInfo.TreeName_ALARMMSG;
-
     [Fact]
     public void Connect_FindsTheModule_AndDisconnectUndoesIt()
     {
@@ -128,12 +126,15 @@ public class ModbusTests
                 m.Connect();
                 var d = new clsMData { maddr = 1, fcode = 6, staddr = 199, wdata = 9 };
                 new clsModbus(1).SendCmd(ref d);
+                d = new clsMData { maddr = 9, fcode = 5, staddr = 209, wdata = 0xFF00 };   // saved: kept by a reboot
+                new clsModbus(9).SendCmd(ref d);
                 m.Click("tspConnect");
                 m.Connect();
                 Assert.Equal("9", m.Label("tsplblMdevAddr"));
 
                 m.Click("tsmResetGT530");
                 Assert.Equal("Reboot...Successful.", m.Messages.Last());
+                Assert.Equal(new byte[] { 0, 9 }, Read(9, 199, 1));
                 m.Click("tsmDefaultParts");
                 Assert.Equal("Recover parts files...Successful.", m.Messages.Last());
                 Assert.Equal("1", m.Label("tsplblMdevAddr"));

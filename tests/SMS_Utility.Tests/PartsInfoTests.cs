@@ -2,13 +2,11 @@ using System.Collections.Generic;
 using System.Text;
 using SMS_Utility;
 using Xunit;
+using static Rig;
 
 [Collection("Module")]
 public class PartsInfoTests
 {
-    static readonly string SYS = clsPartsInfo.TreeName_SYSTEM, COM = clsPartsInfo.TreeName_RS232,
-        BOOK = clsPartsInfo.TreeName_PBOOK, ALARM = clsPartsInfo.TreeName_ALARMMSG;
-
     [Fact]
     public void ByteImage_HoldsEveryKindOfRowAtItsRegister_AndReadsItBack()
     {

@@ -19,6 +19,8 @@ public class ModuleCollection : ICollectionFixture<Rig> { }
 
 public sealed class Rig : IDisposable
 {
+    public static readonly string SYS = clsPartsInfo.TreeName_SYSTEM, COM = clsPartsInfo.TreeName_RS232,
+        BOOK = clsPartsInfo.TreeName_PBOOK, ALARM = clsPartsInfo.TreeName_ALARMMSG;
     public const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
     public static string Dir, SDCard;
     static Process pStub;
