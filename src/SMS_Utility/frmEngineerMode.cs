@@ -25,11 +25,11 @@ namespace SMS_Utility
         {
             clsMData sData = new clsMData();
 
-            sData.maddr = (Byte)nudMAddr.Value;
-            sData.fcode = (Byte)nudFCode.Value;
-            sData.staddr = (UInt16)nudStAddr.Value;
-            sData.adrrlen = (UInt16)nudValue.Value;
-            sData.wdata = (UInt16)nudValue.Value;
+            sData.maddr = (Byte)Shown(nudMAddr);
+            sData.fcode = (Byte)Shown(nudFCode);
+            sData.staddr = (UInt16)Shown(nudStAddr);
+            sData.adrrlen = (UInt16)Shown(nudValue);
+            sData.wdata = (UInt16)Shown(nudValue);
 
             MdevCmd.ShowDebugMsg("CLOSE");
             MdevCmd.SendCmd(ref sData);
@@ -42,6 +42,13 @@ namespace SMS_Utility
             {
                 txtReply.Text = BitConverter.ToString(sData.bdata, 0, sData.bcount).Replace("-", " ");
             }
+        }
+
+        // Mono's NumericUpDown keeps the old Value after a one-key edit once Value was read: take the number the box shows
+        private static decimal Shown(NumericUpDown nud)
+        {
+            decimal dValue;
+            return decimal.TryParse(nud.Text, out dValue) ? Math.Min(Math.Max(dValue, nud.Minimum), nud.Maximum) : nud.Value;
         }
     }
 }

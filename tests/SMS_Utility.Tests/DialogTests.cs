@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using SMS_Utility;
 using Xunit;
@@ -121,18 +122,26 @@ public class DialogTests
             var strReplies = new List<string>();
             m.OnDialog = f =>
             {
-                foreach (int[] iCmd in new[] { new[] { 4, 18, 1 }, new[] { 3, 600, 1 } })
+                // Types into a box as a user does: its text selected, then a key at a time
+                void Type(string name, int iValue)
                 {
-                    Rig.Field<NumericUpDown>(f, "nudFCode").Value = iCmd[0];
-                    Rig.Field<NumericUpDown>(f, "nudStAddr").Value = iCmd[1];
-                    Rig.Field<NumericUpDown>(f, "nudValue").Value = iCmd[2];
+                    TextBox txtBox = Rig.Field<NumericUpDown>(f, name).Controls.OfType<TextBox>().Single();
+                    txtBox.SelectAll();
+                    foreach (char c in iValue.ToString()) txtBox.SelectedText = c.ToString();
+                }
+                foreach (int[] iCmd in new[] { new[] { 6, 206, 1 }, new[] { 3, 206, 1 }, new[] { 4, 18, 1 }, new[] { 3, 206, 1 },
+                    new[] { 6, 206, 0 }, new[] { 3, 600, 1 } })
+                {
+                    Type("nudFCode", iCmd[0]);
+                    Type("nudStAddr", iCmd[1]);
+                    Type("nudValue", iCmd[2]);
                     Rig.Field<Button>(f, "btnSend").PerformClick();
                     strReplies.Add(Rig.Field<TextBox>(f, "txtReply").Text);
                 }
                 return true;
             };
             m.Click("engineerToolStripMenuItem");
-            Assert.Equal(new[] { "00 14", "Error code : 02" }, strReplies);
+            Assert.Equal(new[] { "00 CE 00 01", "00 01", "00 14", "00 01", "00 CE 00 00", "Error code : 02" }, strReplies);
         }
     }
 }
