@@ -34,7 +34,7 @@ namespace SMS_Utility
         private DateTime dtED = new DateTime();
         private DateTime dtDLStart = new DateTime();
         private TimeSpan tsDiff;
-        private Boolean StopThread = true;
+        private volatile Boolean StopThread = true;
         private delegate void SetControl(String strID, String msg);
         SetControl DgteControl;
         Thread DLThread;
@@ -134,7 +134,7 @@ namespace SMS_Utility
                 dgvImg = (DataGridViewImageCell)dgvVFile.Rows[e.RowIndex].Cells["Download"];
                 if ((String)dgvImg.Tag == "start")
                 {
-                    if (bDownloading)
+                    if (bDownloading || this.Visible == false)  // or the window closed while the click waited
                     {
                         return;
                     }
@@ -159,7 +159,7 @@ namespace SMS_Utility
                         {
                             currFStream.Close();
                         }
-                        currFStream = File.Open(strFileOnPC, FileMode.Open);
+                        currFStream = File.OpenRead(strFileOnPC);
                     }
                     catch
                     {
@@ -169,6 +169,7 @@ namespace SMS_Utility
 
                     tspProgress.Visible = true;
 
+                    bDownloading = true;
                     StopThread = true;
                     uiPagNum = 0;
 
@@ -261,12 +262,14 @@ namespace SMS_Utility
                 if (uiPagNum == 0)
                 {
                     dtDLStart = DateTime.Now;
-                    //Initial Parameters
-                    dgvImg = (DataGridViewImageCell)dgvVFile.Rows[SelectedRow].Cells["Download"];
-                    bDownloading = true;
-                    dgvImg.Tag = "stop";
-                    dgvImg.Value = Properties.Resources.cancel1_s;
-                    Application.DoEvents();
+                    //Initial Parameters, on the window's thread
+                    this.Invoke(new MethodInvoker(delegate
+                    {
+                        dgvImg = (DataGridViewImageCell)dgvVFile.Rows[SelectedRow].Cells["Download"];
+                        bDownloading = true;
+                        dgvImg.Tag = "stop";
+                        dgvImg.Value = Properties.Resources.cancel1_s;
+                    }));
 
                     String strFile;
                     if ((SelectedRow % 2) == 0)
@@ -294,7 +297,7 @@ namespace SMS_Utility
                 {
                     if ((uiPagNum - 1) == uiTotalPackage)
                     {
-                        GetVoiceFileIsExisted();
+                        this.Invoke(new MethodInvoker(GetVoiceFileIsExisted));
 
                         String strMsg = "Download file successfully!!";
                         this.Invoke(DgteControl, "status", strMsg);
@@ -343,6 +346,15 @@ namespace SMS_Utility
         private void Stop_DownLoad()
         {
             StopThread = false;
+            if (this.InvokeRequired)    // the worker: the window ends the download once the worker has ended
+            {
+                this.BeginInvoke(new MethodInvoker(Stop_DownLoad));
+                return;
+            }
+            while (!DLThread.Join(10))  // the worker ends its package and shows it before the file closes
+            {
+                Application.DoEvents();
+            }
             currFStream.Close();
 
             dgvImg = (DataGridViewImageCell)dgvVFile.Rows[SelectedRow].Cells["Download"];

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using SMS_Utility;
 using Xunit;
@@ -18,6 +19,7 @@ public class VoiceFileTests
         string strSDCard = null, strNoFile = null, strDone = null, strDeleted = null, strNotThere = null;
         object oExisted3 = null, oExisted0 = null, oDeleted0 = null;
         int iStep = 0;
+        bool bOffThread = false;
 
         using (var m = new MainWindow())
         {
@@ -25,29 +27,28 @@ public class VoiceFileTests
             m.OnDialog = f =>
             {
                 DataGridView grid = Rig.Field<DataGridView>(f, "dgvVFile");
-                Func<string> status = () => Rig.Field<ToolStripStatusLabel>(f, "tspStatus").Text;
-                Action<int, int> click = (col, row) =>
-                    f.GetType().GetMethod("dgvVFile_CellClick", Rig.All).Invoke(f, new object[] { grid, new DataGridViewCellEventArgs(col, row) });
                 if (iStep == 0)
                 {
+                    int iWindow = Thread.CurrentThread.ManagedThreadId;     // the download changes the grid on this thread only
+                    grid.CellValueChanged += (s, e) => bOffThread |= Thread.CurrentThread.ManagedThreadId != iWindow;
                     strSDCard = Rig.Field<ToolStripStatusLabel>(f, "tspSDCard").Text;
                     oExisted3 = grid.Rows[3].Cells["Existed"].Value;
-                    click(6, 2);
-                    strNoFile = status();
+                    Click(f, 6, 2);
+                    strNoFile = Status(f);
                     grid.Rows[0].Cells["FileOnPC"].Value = strWave;
-                    click(6, 0);
+                    Click(f, 6, 0);
                     iStep = 1;
                     return false;
                 }
-                if (status() != "Download file successfully!!") return false;
-                strDone = status();
+                if (Status(f) != "Download file successfully!!") return false;
+                strDone = Status(f);
                 oExisted0 = grid.Rows[0].Cells["Existed"].Value;
                 Assert.Equal(bWave, File.ReadAllBytes(Path.Combine(Rig.SDCard, "DO0_ON.WAV")));
-                click(7, 0);
-                strDeleted = status();
+                Click(f, 7, 0);
+                strDeleted = Status(f);
                 oDeleted0 = grid.Rows[0].Cells["Existed"].Value;
-                click(7, 0);
-                strNotThere = status();
+                Click(f, 7, 0);
+                strNotThere = Status(f);
                 return true;
             };
             m.Click("voiceFileManagementToolStripMenuItem");
@@ -56,11 +57,71 @@ public class VoiceFileTests
         Assert.Equal(true, oExisted3);
         Assert.Equal("Please select a wave file!!", strNoFile);
         Assert.Equal("Download file successfully!!", strDone);
+        Assert.False(bOffThread);
         Assert.Equal(true, oExisted0);
         Assert.Equal("Delete file finished :DO0_ON.WAV", strDeleted);
         Assert.Equal(false, oDeleted0);
         Assert.Equal("Delete file failed or file is not existed!!", strNotThere);
         Assert.False(File.Exists(Path.Combine(Rig.SDCard, "DO0_ON.WAV")));
+    }
+
+    [Fact]
+    public void Cancel_ThenAgain_AndClose_LeaveNoWorkerBehind()
+    {
+        byte[] bWave = Enumerable.Range(0, 20000).Select(i => (byte)(i * 3)).ToArray();
+        string strWave = Path.Combine(Rig.Dir, "long.WAV");
+        File.WriteAllBytes(strWave, bWave);
+        string strCancel = null, strAgain = null;
+        byte[] bGot = null;
+        Form fDialog = null;
+        Exception exWorker = null;
+        UnhandledExceptionEventHandler hUnhandled = (s, e) => exWorker = (Exception)e.ExceptionObject;
+        int iStep = 0;
+
+        AppDomain.CurrentDomain.UnhandledException += hUnhandled;
+        try
+        {
+            using (var m = new MainWindow())
+            {
+                m.Connect();
+                m.OnDialog = f =>
+                {
+                    fDialog = f;
+                    if (iStep == 0)
+                    {
+                        iStep = 1;
+                        Rig.Field<DataGridView>(f, "dgvVFile").Rows[2].Cells["FileOnPC"].Value = strWave;
+                        Click(f, 6, 2);
+                    }
+                    else if (iStep == 1 && Status(f, "tspPercent") == "3//40")
+                    {
+                        iStep = 2;
+                        Click(f, 6, 2);                                     // cancel, then at once again
+                        strCancel = Status(f);
+                        Click(f, 6, 2);
+                    }
+                    else if (iStep == 2 && Status(f).StartsWith("Download file "))
+                    {
+                        iStep = 3;
+                        strAgain = Status(f);
+                        bGot = File.ReadAllBytes(Path.Combine(Rig.SDCard, "DO1_ON.WAV"));
+                        f.BeginInvoke(new MethodInvoker(f.Close));          // the window closes as the download is clicked
+                        Click(f, 6, 2);
+                    }
+                    return false;
+                };
+                m.Click("voiceFileManagementToolStripMenuItem");
+            }
+        }
+        finally
+        {
+            AppDomain.CurrentDomain.UnhandledException -= hUnhandled;
+        }
+        Assert.Equal("User stop to download file!!", strCancel);
+        Assert.Equal("Download file successfully!!", strAgain);
+        Assert.Equal(bWave, bGot);
+        Assert.Null(exWorker);
+        Assert.False(Rig.Field<Thread>(fDialog, "DLThread").IsAlive);
     }
 
     [Fact]
@@ -93,5 +154,16 @@ public class VoiceFileTests
             Assert.False(File.Exists(strOn));
             Assert.False(mb.Mdev_DelFile(4, "DO2_ON.WAV"));
         }
+    }
+
+    // Clicks a cell of the dialog's grid, as the user does
+    static void Click(Form f, int col, int row)
+    {
+        f.GetType().GetMethod("dgvVFile_CellClick", Rig.All).Invoke(f, new object[] { Rig.Field<DataGridView>(f, "dgvVFile"), new DataGridViewCellEventArgs(col, row) });
+    }
+
+    static string Status(Form f, string name = "tspStatus")
+    {
+        return Rig.Field<ToolStripStatusLabel>(f, name).Text;
     }
 }
