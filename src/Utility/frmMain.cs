@@ -217,7 +217,7 @@ namespace SMS_Utility
                 ParsInfo.DisableAlarmMode();
                 tvwSysPars_AfterSelect(null, null);
 
-                this.Text = "GTP-230 Utility UV1.0.0 2017/04/01";
+                this.Text = UtilityVersion;
                 return;
             }
 
@@ -236,6 +236,10 @@ namespace SMS_Utility
         {
             try
             {
+                if (tspConnect.Text == rm.GetString("strlblDisconnect"))
+                {
+                    tspConnect_Click(sender, e);    // another port: disconnect the one in use
+                }
                 if (COMPort.IsOpen)
                 {
                     COMPort.Close();
@@ -427,7 +431,7 @@ namespace SMS_Utility
             MdevData.adrrlen = 1;
             MdevCmd.SendCmd(ref MdevData);
 
-            bAddr = MdevData.bdata[1];
+            bAddr = (MdevData.errcode != 0) ? Current_Modbus_Address : MdevData.bdata[1];
 
             if (MdevData.errcode != 0) return false;
 
@@ -770,6 +774,7 @@ namespace SMS_Utility
 
             dgvParsTable.AllowUserToAddRows = true;
             dgvParsTable.Rows.Clear();
+            dgvTableColumnIndex = dTableRowIndex = -1;    // no cell of the old table is in edit
             if (tvwSysPars.SelectedNode.Level == 1 && tvwSysPars.SelectedNode.Name == "System")
             {
                 iRags = clsPartsInfo.iSystemLen;
@@ -939,7 +944,7 @@ namespace SMS_Utility
             TreeNode tn;
 
             ToolStripItem tsi = cmeuGroup.GetItemAt(e.X, e.Y);
-            if (tsi == null || tvwSysPars.SelectedNode == null)
+            if (tsi == null || tsi.Enabled == false || tvwSysPars.SelectedNode == null)
             {
                 return;
             }
@@ -1224,11 +1229,6 @@ namespace SMS_Utility
         FileStream CurrentPrjFStream;
         private void prjNew_Click(object sender, EventArgs e)
         {
-            if (CurrentPrjFStream != null)
-            {
-                CurrentPrjFStream.Close();
-            }
-
             ofdOpenPrj.CheckFileExists = false;
             ofdOpenPrj.Filter = "Paramater file(*.prj)|*.prj";
             ofdOpenPrj.InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath);
@@ -1245,14 +1245,22 @@ namespace SMS_Utility
                     {
                         return;
                     }
+                    if (CurrentPrjFStream != null)
+                    {
+                        CurrentPrjFStream.Close();
+                    }
                     CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.Create);
                 }
                 else
                 {
+                    if (CurrentPrjFStream != null)
+                    {
+                        CurrentPrjFStream.Close();
+                    }
                     CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.CreateNew);
                 }
 
-                CurrentPrjName = ofdOpenPrj.FileName.Substring(ofdOpenPrj.FileName.LastIndexOf("\\") + 1);
+                CurrentPrjName = Path.GetFileName(ofdOpenPrj.FileName);
                 tvwSysPars.Nodes[0].Text = "Project(" + CurrentPrjName + ")";
                 tvwSysPars.SelectedNode = tvwSysPars.Nodes[0];
                 tvwSysPars.ExpandAll();
@@ -1283,7 +1291,7 @@ namespace SMS_Utility
                 return;
             }
             
-            CurrentPrjName = ofdOpenPrj.FileName.Substring(ofdOpenPrj.FileName.LastIndexOf("\\") + 1);
+            CurrentPrjName = Path.GetFileName(ofdOpenPrj.FileName);
 
             clsPartsInfo.Clear_ModbusArray();
             CurrentPrjFStream.Read(clsPartsInfo.bSystem, 0, clsPartsInfo.bSystem.Length);
@@ -1338,11 +1346,6 @@ namespace SMS_Utility
 
         private void prjSaveAs_Click(object sender, EventArgs e)
         {
-            if (CurrentPrjFStream != null)
-            {
-                CurrentPrjFStream.Close();
-            }
-
             ofdOpenPrj.CheckFileExists = false;
             ofdOpenPrj.Filter = "Paramater file(*.prj)|*.prj";
             ofdOpenPrj.InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath);
@@ -1363,14 +1366,22 @@ namespace SMS_Utility
                     {
                         return;
                     }
+                    if (CurrentPrjFStream != null)
+                    {
+                        CurrentPrjFStream.Close();
+                    }
                     CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.Create);
                 }
                 else
                 {
+                    if (CurrentPrjFStream != null)
+                    {
+                        CurrentPrjFStream.Close();
+                    }
                     CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.CreateNew);
                 }
 
-                CurrentPrjName = ofdOpenPrj.FileName.Substring(ofdOpenPrj.FileName.LastIndexOf("\\") + 1);
+                CurrentPrjName = Path.GetFileName(ofdOpenPrj.FileName);
                 tvwSysPars.Nodes[0].Text = "Project(" + CurrentPrjName + ")";
                 tvwSysPars.SelectedNode = tvwSysPars.Nodes[0];
                 tvwSysPars.ExpandAll();

@@ -88,6 +88,7 @@ public class MainWindowTests
             while (book.Nodes.Count < 16) Assert.True(m.GroupMenu(book, "tsmiAddGroup"));
             Assert.False(m.GroupMenu(book, "tsmiAddGroup"));            // 16 at most
             Assert.False(m.GroupMenu(book, "tsmiDelGroup"));            // the book itself is not deleted
+            Assert.Equal(16, m.Branch("PBook").Nodes.Count);
         }
     }
 
@@ -134,6 +135,11 @@ public class MainWindowTests
             m.Click("prjSave");
             Assert.Equal("Save the project file...Successful.", m.Messages.Last());
             Assert.Equal(1024 + 8192 + 32768, new FileInfo(strFirst).Length);
+            m.OnDialog = f => Cancel(m);                                   // a cancelled Save As or New keeps the project
+            m.Click("prjSaveAs");
+            m.Click("prjNew");
+            m.Click("prjSave");
+            Assert.Equal("Save the project file...Successful.", m.Messages.Last());
 
             m.Select(m.Branch("System"));
             m.Edit(1, "9");
@@ -159,6 +165,12 @@ public class MainWindowTests
         OpenFileDialog ofd = m.Get<OpenFileDialog>("ofdOpenPrj");
         Rig.Field<ComboBox>(ofd, "fileNameComboBox").Text = strFile;
         Rig.Field<Button>(ofd, "openSaveButton").PerformClick();
+        return true;
+    }
+
+    static bool Cancel(MainWindow m)
+    {
+        Rig.Field<Button>(m.Get<OpenFileDialog>("ofdOpenPrj"), "cancelButton").PerformClick();
         return true;
     }
 }

@@ -66,6 +66,7 @@ public class ModbusTests
                 m.Parts.SetGridData(COM, 0, 1, 4, "19200");
                 m.Select(m.Branch("System"));
                 m.Edit(1, "5");                                             // a new module address
+                m.Select(m.Get<TreeView>("tvwSysPars").Nodes[0]);           // the grid empties: no cell is left in edit
 
                 m.Click("tspDownload");
                 Assert.Equal("Download parts files...Successful.", m.Messages.Last());

@@ -173,7 +173,7 @@ public sealed class MainWindow : IDisposable
         return (string)grid[1, row].Value;
     }
 
-    // Right-clicks a node of the tree and clicks an item of its menu; false where the item is disabled
+    // Right-clicks a node of the tree and clicks an item of its menu, disabled or not; false where it is disabled
     public bool GroupMenu(TreeNode node, string item)
     {
         TreeView tree = Get<TreeView>("tvwSysPars");
@@ -183,8 +183,7 @@ public sealed class MainWindow : IDisposable
         menu.Show(tree, node.Bounds.Location);
         ToolStripItem tsi = menu.Items[item];
         bool bEnabled = tsi.Enabled;
-        if (bEnabled)
-            Call("cmeuGroup_MouseClick", menu, new MouseEventArgs(MouseButtons.Left, 1, tsi.Bounds.X + 5, tsi.Bounds.Y + 5, 0));
+        Call("cmeuGroup_MouseClick", menu, new MouseEventArgs(MouseButtons.Left, 1, tsi.Bounds.X + 5, tsi.Bounds.Y + 5, 0));
         menu.Close();
         Application.DoEvents();
         return bEnabled;
