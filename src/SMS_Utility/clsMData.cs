@@ -6,7 +6,7 @@ namespace SMS_Utility
         public byte maddr;      // module address
         public byte fcode;      // function code
         public ushort staddr;   // start address
-        public ushort adrrlen;  // number of coils or registers
+        public ushort addrlen;  // number of coils or registers
         public ushort bcount;   // number of bytes in bdata
         public ushort wdata;    // value of a single write (function 5 and 6)
         public byte[] bdata = new byte[256];

@@ -60,8 +60,8 @@ namespace SMS_Utility
             }
             else
             {
-                bCmd[4] = (byte)(MData.adrrlen >> 8);
-                bCmd[5] = (byte)MData.adrrlen;
+                bCmd[4] = (byte)(MData.addrlen >> 8);
+                bCmd[5] = (byte)MData.addrlen;
                 if (MData.fcode == 16)
                 {
                     bCmd[6] = (byte)MData.bcount;
@@ -164,7 +164,7 @@ namespace SMS_Utility
             MData.maddr = addr;
             MData.fcode = 4;
             MData.staddr = staddr;
-            MData.adrrlen = count;
+            MData.addrlen = count;
             SendCmd(ref MData);
 
             return MData.errcode == 0;
@@ -176,7 +176,7 @@ namespace SMS_Utility
             MData.maddr = addr;
             MData.fcode = 2;
             MData.staddr = staddr;
-            MData.adrrlen = 1;
+            MData.addrlen = 1;
             SendCmd(ref MData);
 
             bData = (byte)(MData.bdata[0] & 0x01);
@@ -190,7 +190,7 @@ namespace SMS_Utility
             MData.maddr = 0;
             MData.fcode = FC_GETMADDR;
             MData.staddr = 199;
-            MData.adrrlen = 1;
+            MData.addrlen = 1;
             SendCmd(ref MData);
 
             bAddr = MData.bdata[1];
@@ -230,7 +230,7 @@ namespace SMS_Utility
             MData.maddr = bMAddr;
             MData.fcode = 2;
             MData.staddr = DI_VOICEFILE;
-            MData.adrrlen = 256;
+            MData.addrlen = 256;
             SendCmd(ref MData);
 
             bExisted = new byte[32];

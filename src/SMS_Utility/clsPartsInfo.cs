@@ -248,7 +248,7 @@ namespace SMS_Utility
             for (int i = 0; i < iRS232_Max; i++)
             {
                 strRS232[i, 4, 1] = ByteToBaudrate(bSystem[(200 + i) * 2]);
-                s = DatabitToByte(bSystem[(200 + i) * 2 + 1]);
+                s = ByteToDatabit(bSystem[(200 + i) * 2 + 1]);
                 strRS232[i, 1, 1] = s[0];
                 strRS232[i, 2, 1] = s[1];
                 strRS232[i, 3, 1] = s[2];
@@ -610,7 +610,7 @@ namespace SMS_Utility
         }
         
         //modbus byte 轉 databit
-        private string[] DatabitToByte(byte bData)
+        private string[] ByteToDatabit(byte bData)
         {
             string[] strVal = new string[3];
             strVal[0] = "8";

@@ -28,7 +28,7 @@ namespace SMS_Utility
             sData.maddr = (Byte)Shown(nudMAddr);
             sData.fcode = (Byte)Shown(nudFCode);
             sData.staddr = (UInt16)Shown(nudStAddr);
-            sData.adrrlen = (UInt16)Shown(nudValue);
+            sData.addrlen = (UInt16)Shown(nudValue);
             sData.wdata = (UInt16)Shown(nudValue);
 
             MdevCmd.ShowDebugMsg("CLOSE");

@@ -428,7 +428,7 @@ namespace SMS_Utility
             MdevData.maddr = 0;
             MdevData.fcode = 65;
             MdevData.staddr = 199;
-            MdevData.adrrlen = 1;
+            MdevData.addrlen = 1;
             MdevCmd.SendCmd(ref MdevData);
 
             bAddr = (MdevData.errcode != 0) ? Current_Modbus_Address : MdevData.bdata[1];
@@ -446,7 +446,7 @@ namespace SMS_Utility
             MdevData.maddr = GetMdevAddress();
             MdevData.fcode = 5;
             MdevData.staddr = bAddr;
-            MdevData.adrrlen = 1;
+            MdevData.addrlen = 1;
             MdevData.wdata = (ushort)(strState == "ON" ? 0xff00 : 0x0000);
             MdevCmd.SendCmd(ref MdevData);
 
@@ -489,8 +489,8 @@ namespace SMS_Utility
             {
 
                 MdevData.staddr = (ushort)(MaxLen * bptr);
-                MdevData.adrrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
-                MdevData.bcount = (ushort)(MdevData.adrrlen * 2);
+                MdevData.addrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
+                MdevData.bcount = (ushort)(MdevData.addrlen * 2);
                 Array.Copy(clsPartsInfo.bSystem,
                         MdevData.staddr * 2, MdevData.bdata, 0, MdevData.bcount);
 
@@ -541,8 +541,8 @@ namespace SMS_Utility
                 {
 
                     MdevLocalData.staddr = (ushort)(30000 + gcntr * 2048 + MaxLen * bcntr);
-                    MdevLocalData.adrrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
-                    MdevLocalData.bcount = (ushort)(MdevLocalData.adrrlen * 2);
+                    MdevLocalData.addrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
+                    MdevLocalData.bcount = (ushort)(MdevLocalData.addrlen * 2);
                     bptr = (gcntr * 2048 + MaxLen * bcntr)*2;
                     Array.Copy(clsPartsInfo.bPhoneBook, bptr,
                                 MdevLocalData.bdata, 0, MdevLocalData.bcount);
@@ -584,8 +584,8 @@ namespace SMS_Utility
                 {
 
                     MdevLocalData.staddr = (ushort)(10000 + gcntr * 2048 + MaxLen * bcntr);
-                    MdevLocalData.adrrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
-                    MdevLocalData.bcount = (ushort)(MdevLocalData.adrrlen * 2);
+                    MdevLocalData.addrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
+                    MdevLocalData.bcount = (ushort)(MdevLocalData.addrlen * 2);
                     bptr = (gcntr * 2048 + MaxLen * bcntr) * 2;
                     Array.Copy(clsPartsInfo.bAlarmMessage, bptr,
                                 MdevLocalData.bdata, 0, MdevLocalData.bcount);
@@ -624,7 +624,7 @@ namespace SMS_Utility
             {
 
                 MdevData.staddr = (ushort)(MaxLen * bptr);
-                MdevData.adrrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
+                MdevData.addrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
                 MdevCmd.SendCmd(ref MdevData);
                 if (MdevData.errcode != 0) return false;
 
@@ -660,7 +660,7 @@ namespace SMS_Utility
                 {
 
                     MdevData.staddr = (ushort)(30000 + gcntr * 2048 + MaxLen * bcntr);
-                    MdevData.adrrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
+                    MdevData.addrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
                     MdevCmd.SendCmd(ref MdevData);
                     if (MdevData.errcode != 0) return false;
 
@@ -697,7 +697,7 @@ namespace SMS_Utility
                 {
 
                     MdevData.staddr = (ushort)(10000 + gcntr * 2048 + MaxLen * bcntr);
-                    MdevData.adrrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
+                    MdevData.addrlen = (ushort)(RestLen >= MaxLen ? MaxLen : RestLen);
                     MdevCmd.SendCmd(ref MdevData);
                     if (MdevData.errcode != 0) return false;
 
@@ -764,7 +764,7 @@ namespace SMS_Utility
         int dgchkCount; // 紀錄checkbox使用數量
         private void tvwSysPars_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            int iRags = 0;
+            int iRows = 0;
             if (tvwSysPars.SelectedNode == null) return;
             if (preSelectNode != null)
             {
@@ -777,24 +777,24 @@ namespace SMS_Utility
             dgvTableColumnIndex = dTableRowIndex = -1;    // no cell of the old table is in edit
             if (tvwSysPars.SelectedNode.Level == 1 && tvwSysPars.SelectedNode.Name == "System")
             {
-                iRags = clsPartsInfo.iSystemLen;
+                iRows = clsPartsInfo.iSystemLen;
                 SelectedNode_Type = clsPartsInfo.TreeName_SYSTEM;
                 SelectedNode_Index = 0;
             } else if (tvwSysPars.SelectedNode.Level == 2 && tvwSysPars.SelectedNode.Parent.Name == "ComInfo")
             {
-                iRags = clsPartsInfo.iRS232Len;
+                iRows = clsPartsInfo.iRS232Len;
                 SelectedNode_Type = clsPartsInfo.TreeName_RS232;
                 SelectedNode_Index = tvwSysPars.SelectedNode.Index;
             } else if (tvwSysPars.SelectedNode.Level == 2 && tvwSysPars.SelectedNode.Parent.Name == "PBook")
             {
-                iRags = clsPartsInfo.iPhoneBookLen;
+                iRows = clsPartsInfo.iPhoneBookLen;
                 SelectedNode_Type = clsPartsInfo.TreeName_PBOOK;
                 SelectedNode_Index = tvwSysPars.SelectedNode.Index;
             }
             
             else if (tvwSysPars.SelectedNode.Level == 2 && tvwSysPars.SelectedNode.Parent.Name == "AlarmSms")
             {
-                iRags = clsPartsInfo.iAlarmMsgLen;
+                iRows = clsPartsInfo.iAlarmMsgLen;
                 SelectedNode_Type = clsPartsInfo.TreeName_ALARMMSG;
                 SelectedNode_Index = tvwSysPars.SelectedNode.Index;
             }
@@ -817,7 +817,7 @@ namespace SMS_Utility
                         break; 
             }
             dgchkCount = 0;
-            for (int i = 0; i < iRags; i++)
+            for (int i = 0; i < iRows; i++)
             {
 
                 if(ParsInfo.GetGridData(SelectedNode_Type, SelectedNode_Index, 8, i) != "0")                                      
@@ -903,9 +903,9 @@ namespace SMS_Utility
             }
         }
 
-        private string getDeafaultGroupName()
+        private string getDefaultGroupName()
         {
-            int iName = 0, iCntt = 0, iLen;
+            int iName = 0, iCount = 0, iLen;
             string strName = "group";
             TreeNode tn;
 
@@ -916,14 +916,14 @@ namespace SMS_Utility
             {
                 strName = "group" + iName;
 
-                for (iCntt = 0; iCntt < iLen; iCntt++)
+                for (iCount = 0; iCount < iLen; iCount++)
                 {
-                    if (tvwSysPars.SelectedNode.Level == 1) { tn = tvwSysPars.SelectedNode.Nodes[iCntt]; }
-                    else { tn = tvwSysPars.SelectedNode.Parent.Nodes[iCntt]; }
+                    if (tvwSysPars.SelectedNode.Level == 1) { tn = tvwSysPars.SelectedNode.Nodes[iCount]; }
+                    else { tn = tvwSysPars.SelectedNode.Parent.Nodes[iCount]; }
 
                     if (tn.Text == strName) break;
                 }
-                if (iCntt == iLen) break;
+                if (iCount == iLen) break;
             }
             return strName;
         }
@@ -961,7 +961,7 @@ namespace SMS_Utility
 
             if (tsi.Name == "tsmiAddGroup" && iLocat < 16)
             {
-                strName = getDeafaultGroupName();
+                strName = getDefaultGroupName();
                 defaultContexofGroup(strName, iLocat);
                 ParsInfo.Add_GroupInAlarmMsg(strName, iLocat);
                 tn.Nodes.Add(strName);
@@ -1146,7 +1146,7 @@ namespace SMS_Utility
             {
                 if (minValue > 0 && strValue == "")
                 {
-                    strValue = getDeafaultGroupName();
+                    strValue = getDefaultGroupName();
                 }
                 if (strValue.Length > maxValue)
                 {

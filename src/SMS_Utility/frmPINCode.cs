@@ -58,7 +58,7 @@ namespace SMS_Utility
             sData.maddr = MFrm.GetMdevAddress();
             sData.fcode = 16;
             sData.staddr = AO_PINCODE;
-            sData.adrrlen = 4;
+            sData.addrlen = 4;
             sData.bcount = 8;
             Encoding.ASCII.GetBytes(strPIN, 0, strPIN.Length, sData.bdata, 0);
 

@@ -179,7 +179,7 @@ public class ModbusTests
                 var mb = new clsModbus(1);
                 int[] iErrors = bReplies.Select(b =>
                 {
-                    var d = new clsMData { maddr = 1, fcode = 4, staddr = 18, adrrlen = 1 };
+                    var d = new clsMData { maddr = 1, fcode = 4, staddr = 18, addrlen = 1 };
                     mb.SendCmd(ref d);
                     return d.errcode == 0 ? d.bdata[1] : -d.errcode;
                 }).ToArray();
@@ -196,7 +196,7 @@ public class ModbusTests
     // Holding registers of the module at an address, through clsModbus
     static byte[] Read(byte addr, ushort staddr, ushort count)
     {
-        var d = new clsMData { maddr = addr, fcode = 3, staddr = staddr, adrrlen = count };
+        var d = new clsMData { maddr = addr, fcode = 3, staddr = staddr, addrlen = count };
         new clsModbus(addr).SendCmd(ref d);
         Assert.Equal(0, d.errcode);
         return d.bdata.Take(d.bcount).ToArray();
@@ -204,7 +204,7 @@ public class ModbusTests
 
     static void Write(ushort staddr, byte[] bData)
     {
-        var d = new clsMData { maddr = 1, fcode = 16, staddr = staddr, adrrlen = (ushort)(bData.Length / 2), bcount = (ushort)bData.Length };
+        var d = new clsMData { maddr = 1, fcode = 16, staddr = staddr, addrlen = (ushort)(bData.Length / 2), bcount = (ushort)bData.Length };
         bData.CopyTo(d.bdata, 0);
         new clsModbus(1).SendCmd(ref d);
         Assert.Equal(0, d.errcode);
