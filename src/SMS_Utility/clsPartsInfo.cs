@@ -244,7 +244,7 @@ namespace SMS_Utility
             strSystem[7, 1] = (bSystem[507] == 1) ? "Enable" : "Disable";
 
             //RS232
-            string[] s = new string[3];
+            string[] s;
             for (int i = 0; i < iRS232_Max; i++)
             {
                 strRS232[i, 4, 1] = ByteToBaudrate(bSystem[(200 + i) * 2]);
@@ -358,7 +358,7 @@ namespace SMS_Utility
                     bTmp = (byte)((bSystem[i * 2 + iSingle] >> iDataLength) & 0x01);
                     strAlarmMessage[i, j + tmp_index, 1] = (bTmp == 1) ? "True" : "False";
 
-                    bIsGroup = bIsGroup && ((bTmp == 1) ? true : false);
+                    bIsGroup = bIsGroup && bTmp == 1;
                 }
 
                 if (bIsGroup == true)

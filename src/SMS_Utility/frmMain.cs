@@ -127,7 +127,7 @@ namespace SMS_Utility
                         if (MdevData.bdata[11].ToString("X") == "13")
                         {
                             ModuleName = 1;
-                            this.Text = "SMS-531 Utility UV1.2.0 2016/09/09 for GT-531";
+                            this.Text = UtilityVersion + " for GT-531";
                             tsmResetGT530.Text = "Reboot GT-531";
                             if (MdevData.bdata[1] >= 2)
                             {
@@ -151,7 +151,7 @@ namespace SMS_Utility
                         else if (MdevData.bdata[11].ToString("X") == "14")
                         {
                             ModuleName = 2;
-                            this.Text = "SMS-531 Utility UV1.2.0 2016/09/09 for SMS-531";
+                            this.Text = UtilityVersion + " for SMS-531";
                             tsmResetGT530.Text = "Reboot SMS-531";
                             ParsInfo.EnableAlarmMode();
 
@@ -170,7 +170,7 @@ namespace SMS_Utility
                         else if (MdevData.bdata[11].ToString("X") == "E6")
                         {
                             ModuleName = 3;
-                            this.Text = "SMS-531 Utility UV1.2.0 2016/09/09 for GTP-230";
+                            this.Text = UtilityVersion + " for GTP-230";
                             tsmResetGT530.Text = "Reboot GTP-230";
                             ParsInfo.EnableAlarmMode();
                             ParsInfo.DisableRecieveSMSFilter();
@@ -841,7 +841,7 @@ namespace SMS_Utility
                         if (j == 1 && ParsInfo.GetGridData(SelectedNode_Type, SelectedNode_Index, 4, i) == "chk")
                         {
                             dgchkParts = new DataGridViewCheckBoxCell();
-                            dgchkParts.Value = (dgvParsTable[j, i].Value.ToString() == "True" ? true : false);
+                            dgchkParts.Value = dgvParsTable[j, i].Value.ToString() == "True";
                             dgvParsTable[j, i] = dgchkParts;
                             DropDisplacedCell(i, j);
 
@@ -871,29 +871,29 @@ namespace SMS_Utility
                 }
                 if (tvwSysPars.SelectedNode.Level == 1 && tvwSysPars.SelectedNode.Name == "PBook")
                 {
-                    if (tvwSysPars.SelectedNode.Nodes.Count < 16)
+                    if (tvwSysPars.SelectedNode.Nodes.Count < clsPartsInfo.iPhoneGroup_Max)
                     {
-                        cmeuGroup.Items[0].Enabled = true; // tsmiAddGroup
+                        tsmiAddGroup.Enabled = true;
                     }
                     else
                     {
-                        cmeuGroup.Items[0].Enabled = false; // tsmiAddGroup
+                        tsmiAddGroup.Enabled = false;
                     }
-                    cmeuGroup.Items[1].Enabled = false;
+                    tsmiDelGroup.Enabled = false;
 
                     tvwSysPars.ContextMenuStrip = cmeuGroup;
                 }
                 else if (tvwSysPars.SelectedNode.Level == 2 && tvwSysPars.SelectedNode.Parent.Name == "PBook")
                 {
-                    if (tvwSysPars.SelectedNode.Parent.Nodes.Count < 16)
+                    if (tvwSysPars.SelectedNode.Parent.Nodes.Count < clsPartsInfo.iPhoneGroup_Max)
                     {
-                        cmeuGroup.Items[0].Enabled = true; // tsmiAddGroup
+                        tsmiAddGroup.Enabled = true;
                     }
                     else
                     {
-                        cmeuGroup.Items[0].Enabled = false; // tsmiAddGroup
+                        tsmiAddGroup.Enabled = false;
                     }
-                    cmeuGroup.Items[1].Enabled = true;
+                    tsmiDelGroup.Enabled = true;
                     tvwSysPars.ContextMenuStrip = cmeuGroup;
                 }
                 else
@@ -959,7 +959,7 @@ namespace SMS_Utility
 
             iLocat = tn.Nodes.Count;
 
-            if (tsi.Name == "tsmiAddGroup" && iLocat < 16)
+            if (tsi.Name == "tsmiAddGroup" && iLocat < clsPartsInfo.iPhoneGroup_Max)
             {
                 strName = getDefaultGroupName();
                 defaultContexofGroup(strName, iLocat);

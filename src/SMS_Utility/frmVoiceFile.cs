@@ -45,7 +45,7 @@ namespace SMS_Utility
         public frmVoiceFile(frmMain Mf)
         {
             InitializeComponent();
-            rm = new System.Resources.ResourceManager("SMS_Utility.Properties.Resources", System.Reflection.Assembly.GetExecutingAssembly());
+            rm = new ResourceManager("SMS_Utility.Properties.Resources", Assembly.GetExecutingAssembly());
             MFrm = Mf;
         }
 
@@ -283,7 +283,7 @@ namespace SMS_Utility
                         uiTotalPackage = (UInt32)((currFStream.Length + (MaxDataSize - 1)) / MaxDataSize);
                         uiPagNum++;
 
-                        String strMsg = "Downloading : " + strFileOnPC + "(" + (Int64)currFStream.Length + " Bytes)";
+                        String strMsg = "Downloading : " + strFileOnPC + "(" + currFStream.Length + " Bytes)";
                         this.Invoke(DgteControl, "status", strMsg);
                     }
                     else
