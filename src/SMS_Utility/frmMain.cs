@@ -35,7 +35,7 @@ namespace SMS_Utility
         
         string SelectedNode_Type = "";
         DataGridViewCheckBoxCell dgchkParts = new DataGridViewCheckBoxCell();
-        int dgvTableColumnIndex = -1, dTableRowIndex = -1;
+        int dgvTableColumnIndex = -1, dgvTableRowIndex = -1;
         DataGridViewComboBoxCell dgcobParts = new DataGridViewComboBoxCell();
 
         List<string> strItem = new List<string>();
@@ -263,9 +263,9 @@ namespace SMS_Utility
         private void tspDownload_Click(object sender, EventArgs e)
         {
             bool flag = true;
-            if (dgvTableColumnIndex >= 0 && dTableRowIndex >= 0)
+            if (dgvTableColumnIndex >= 0 && dgvTableRowIndex >= 0)
             {
-                EndCellEdit(dgvTableColumnIndex, dTableRowIndex);
+                EndCellEdit(dgvTableColumnIndex, dgvTableRowIndex);
             }
             if (COMPort.IsOpen == false || Mdev_GetMAddr(out Current_Modbus_Address) == false)
             {
@@ -774,7 +774,7 @@ namespace SMS_Utility
 
             dgvParsTable.AllowUserToAddRows = true;
             dgvParsTable.Rows.Clear();
-            dgvTableColumnIndex = dTableRowIndex = -1;    // no cell of the old table is in edit
+            dgvTableColumnIndex = dgvTableRowIndex = -1;    // no cell of the old table is in edit
             if (tvwSysPars.SelectedNode.Level == 1 && tvwSysPars.SelectedNode.Name == "System")
             {
                 iRows = clsPartsInfo.iSystemLen;
@@ -1046,7 +1046,7 @@ namespace SMS_Utility
         private void dgvParsTable_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
             dgvTableColumnIndex = e.ColumnIndex;
-            dTableRowIndex = e.RowIndex;
+            dgvTableRowIndex = e.RowIndex;
 
             StartCellEdit(e.ColumnIndex, e.RowIndex);
         }

@@ -34,7 +34,7 @@ namespace SMS_Utility
         private DateTime dtED = new DateTime();
         private DateTime dtDLStart = new DateTime();
         private TimeSpan tsDiff;
-        private volatile Boolean StopThread = true;
+        private volatile Boolean RunThread = true;
         private delegate void SetControl(String strID, String msg);
         SetControl DgteControl;
         Thread DLThread;
@@ -170,11 +170,11 @@ namespace SMS_Utility
                     tspProgress.Visible = true;
 
                     bDownloading = true;
-                    StopThread = true;
+                    RunThread = true;
                     uiPagNum = 0;
 
                     DgteControl = new SetControl(SetStatusStrip);
-                    DLThread = new Thread(new ThreadStart(DLTm_Tick));
+                    DLThread = new Thread(new ThreadStart(DLThread_Run));
                     DLThread.Start();
 
                 }
@@ -253,10 +253,10 @@ namespace SMS_Utility
             }
         }
 
-        private void DLTm_Tick()
+        private void DLThread_Run()
         {
 
-            while (StopThread)
+            while (RunThread)
             {
 
                 if (uiPagNum == 0)
@@ -345,7 +345,7 @@ namespace SMS_Utility
         }
         private void Stop_DownLoad()
         {
-            StopThread = false;
+            RunThread = false;
             if (this.InvokeRequired)    // the worker: the window ends the download once the worker has ended
             {
                 this.BeginInvoke(new MethodInvoker(Stop_DownLoad));
