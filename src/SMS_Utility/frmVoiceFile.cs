@@ -266,7 +266,6 @@ namespace SMS_Utility
                     this.Invoke(new MethodInvoker(delegate
                     {
                         dgvImg = (DataGridViewImageCell)dgvVFile.Rows[SelectedRow].Cells["Download"];
-                        bDownloading = true;
                         dgvImg.Tag = "stop";
                         dgvImg.Value = Properties.Resources.cancel1_s;
                     }));
