@@ -371,7 +371,7 @@ namespace SMS_Utility
             this.dgvParsTable.RowHeadersVisible = false;
             this.dgvParsTable.RowTemplate.Height = 24;
             this.dgvParsTable.TabStop = false;
-            this.dgvParsTable.CellMouseUp += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvParsTable_CellMouseUp);
+            this.dgvParsTable.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvParsTable_CellContentClick);
             this.dgvParsTable.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvParsTable_CellEndEdit);
             this.dgvParsTable.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvParsTable_CellEnter);
             // 

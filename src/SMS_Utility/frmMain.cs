@@ -989,7 +989,7 @@ namespace SMS_Utility
 
 
         // 20160314 "PhoneIDs" 也適用的全選、全消功能
-        private void dgvParsTable_CellMouseUp(object sender, DataGridViewCellMouseEventArgs e)
+        private void dgvParsTable_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             if (tvwSysPars.SelectedNode == null ||
                     tvwSysPars.SelectedNode.Level != 2 ||
@@ -1003,7 +1003,7 @@ namespace SMS_Utility
             dgvParsTable[e.ColumnIndex, e.RowIndex].Selected = true;
             if (e.RowIndex == clsPartsInfo.pGroupInAlarmMsg_row)
             {
-                if (dgvParsTable[e.ColumnIndex, e.RowIndex].Value.ToString() == "True")
+                if (dgvParsTable[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString() == "True")
                 {
                     for (int i = clsPartsInfo.pGroupInAlarmMsg_row + 1; i < dgvParsTable.Rows.Count; i++)
                     {
@@ -1024,7 +1024,7 @@ namespace SMS_Utility
             }
             else
             {
-                if (dgvParsTable[e.ColumnIndex, e.RowIndex].Value.ToString() == "False")
+                if (dgvParsTable[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString() == "False")
                 {
                     dgvParsTable[e.ColumnIndex, clsPartsInfo.pGroupInAlarmMsg_row].Value = false;
                     ParsInfo.SetGridData(clsPartsInfo.TreeName_ALARMMSG, tvwSysPars.SelectedNode.Index,

@@ -100,24 +100,33 @@ public class MainWindowTests
             for (int i = 0; i < 3; i++) m.GroupMenu(m.Branch("PBook"), "tsmiAddGroup");
             DataGridView grid = m.Select(m.Branch("AlarmSms").Nodes[7]);
 
-            ClickBox(m, grid, 6, true);
+            ClickBox(grid, 6);                                            // "all" on: every group on
             for (int row = 7; row < 10; row++)
             {
                 Assert.Equal(true, grid[1, row].Value);
                 Assert.Equal("True", m.Parts.GetGridData(ALARM, 7, 1, row));
             }
-            ClickBox(m, grid, 8, false);                                  // one group off: "all" off
+            ClickBox(grid, 8);                                            // one group off: "all" off
             Assert.Equal(false, grid[1, 6].Value);
-            Assert.Equal(true, grid[1, 7].Value);
-            ClickBox(m, grid, 6, false);
+            Assert.Equal("False", m.Parts.GetGridData(ALARM, 7, 1, 6));
+            Assert.Equal("True", m.Parts.GetGridData(ALARM, 7, 1, 7));
+            ClickBox(grid, 6);
+            m.Select(m.Branch("AlarmSms").Nodes[8]);                      // shown again, as stored
+            m.Select(m.Branch("AlarmSms").Nodes[7]);
+            ClickBox(grid, 6);                                            // "all" off: every group off
             Assert.Equal("False", m.Parts.GetGridData(ALARM, 7, 1, 7));
+            Assert.Equal("False", m.Parts.GetGridData(ALARM, 7, 1, 9));
         }
     }
 
-    static void ClickBox(MainWindow m, DataGridView grid, int row, bool bValue)
+    // Clicks row's box in the Value column as the grid receives a mouse click
+    static void ClickBox(DataGridView grid, int row)
     {
-        grid[1, row].Value = bValue;
-        m.Call("dgvParsTable_CellMouseUp", grid, new DataGridViewCellMouseEventArgs(1, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+        System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(1, row, false);
+        var e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+        foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+            typeof(DataGridView).GetMethod(name, Rig.All).Invoke(grid, new object[] { e });
+        Application.DoEvents();
     }
 
     [Fact]
