@@ -1245,20 +1245,12 @@ namespace SMS_Utility
                     {
                         return;
                     }
-                    if (CurrentPrjFStream != null)
-                    {
-                        CurrentPrjFStream.Close();
-                    }
-                    CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.Create);
                 }
-                else
+                if (CurrentPrjFStream != null)
                 {
-                    if (CurrentPrjFStream != null)
-                    {
-                        CurrentPrjFStream.Close();
-                    }
-                    CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.CreateNew);
+                    CurrentPrjFStream.Close();
                 }
+                CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.Create);
 
                 CurrentPrjName = Path.GetFileName(ofdOpenPrj.FileName);
                 tvwSysPars.Nodes[0].Text = "Project(" + CurrentPrjName + ")";
@@ -1366,20 +1358,12 @@ namespace SMS_Utility
                     {
                         return;
                     }
-                    if (CurrentPrjFStream != null)
-                    {
-                        CurrentPrjFStream.Close();
-                    }
-                    CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.Create);
                 }
-                else
+                if (CurrentPrjFStream != null)
                 {
-                    if (CurrentPrjFStream != null)
-                    {
-                        CurrentPrjFStream.Close();
-                    }
-                    CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.CreateNew);
+                    CurrentPrjFStream.Close();
                 }
+                CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.Create);
 
                 CurrentPrjName = Path.GetFileName(ofdOpenPrj.FileName);
                 tvwSysPars.Nodes[0].Text = "Project(" + CurrentPrjName + ")";
