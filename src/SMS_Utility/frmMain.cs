@@ -1163,7 +1163,7 @@ namespace SMS_Utility
             }
 
 
-            dgvParsTable[ColumnIndex, RowIndex].Value = strValue;
+            dgvParsTable[ColumnIndex, RowIndex].Value = strType == "chk" ? (object)(strValue == "True") : strValue;
             ParsInfo.SetGridData(SelectedNode_Type, SelectedNode_Index, 1, RowIndex, strValue);
             if (tvwSysPars.SelectedNode.Level != 0
                     && tvwSysPars.SelectedNode.Parent.Nodes != null

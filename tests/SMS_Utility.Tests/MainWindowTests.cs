@@ -116,6 +116,16 @@ public class MainWindowTests
             ClickBox(grid, 6);                                            // "all" off: every group off
             Assert.Equal("False", m.Parts.GetGridData(ALARM, 7, 1, 7));
             Assert.Equal("False", m.Parts.GetGridData(ALARM, 7, 1, 9));
+            ClickBox(grid, 7);                                            // a box clicked twice in a row: off again
+            ClickBox(grid, 7);
+            ClickBox(grid, 1);
+            Assert.Equal("False", m.Parts.GetGridData(ALARM, 7, 1, 7));
+            ClickBox(grid, 8);                                            // a box left stays ticked, and clicked again goes off
+            ClickBox(grid, 1);
+            Assert.Equal(true, grid[1, 8].Value);
+            ClickBox(grid, 8);
+            ClickBox(grid, 1);
+            Assert.Equal("False", m.Parts.GetGridData(ALARM, 7, 1, 8));
         }
     }
 
