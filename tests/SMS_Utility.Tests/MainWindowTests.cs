@@ -129,7 +129,7 @@ public class MainWindowTests
         }
     }
 
-    // Clicks row's box in the Value column as the grid receives a mouse click
+    // Clicks row's cell in the Value column (its box, where it has one) as the grid receives a mouse click
     static void ClickBox(DataGridView grid, int row)
     {
         System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(1, row, false);
